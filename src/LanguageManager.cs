@@ -55,8 +55,7 @@ public class LanguageManager : MonoBehaviour
         int zc = 0;
         for (int j = 0; j < arr1.Length; j++)
         {
-            // spriteArr is replaced on each folder pass, so afterwards it holds only the last
-            // folder's sprites; ht keeps every folder, with the first sprite of each name winning.
+            // ht keeps every folder, with the first sprite of each name winning.
             UnityEngine.Object[] sps = Resources.LoadAll(arr1[j], typeof(Sprite));
             spriteArr = new Sprite[sps.Length];
             for (int i = 0; i < sps.Length; i++)
@@ -70,6 +69,9 @@ public class LanguageManager : MonoBehaviour
                 }
             }
         }
+        // spriteArr ends holding what ht holds, so the image swap finds all four folders' pictures.
+        spriteArr = new Sprite[ht.Count];
+        ht.Values.CopyTo(spriteArr, 0);
     }
     // Update is called once per frame
     void Update()
@@ -167,10 +169,13 @@ public class LanguageManager : MonoBehaviour
     public void changeText()
     {
         var gos = GameObject.Find("Canvas");
+        FileManager.addRootText(gos);
         changeTextPart(gos);
     }
     public void changeTextPart(GameObject gopart)
     {
+        // Collects the authored text for the table before anything is changed.
+        FileManager.partText(gopart);
         // curgate is the game language number of the authored text; nothing is changed when the
         // device matches it.
         int curgate = 1;
@@ -235,6 +240,7 @@ public class LanguageManager : MonoBehaviour
                         st.disabledSprite = (Sprite)ht[key];
                     }
                 }
+                ts[i].GetComponent<Button>().spriteState = st;
             }
         }
 
@@ -248,7 +254,7 @@ public class LanguageManager : MonoBehaviour
             return;
         for (int i = 0; i < spriteArr.Length; i++)
         {
-            // Matches by sprite name only, and the first sprite with that name in spriteArr wins.
+            // Matches by sprite name only; spriteArr holds one sprite of each name.
             if (spriteArr[i]!=null && spriteArr[i].name.Equals(img.sprite.name))
             {
                 img.sprite = spriteArr[i];
