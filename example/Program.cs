@@ -32,12 +32,21 @@ public static class Program
         return go;
     }
 
+    /// <summary>
+    /// An object with one component that needs no inspector value, activated at once.
+    /// </summary>
+    static T Add<T>(string name, GameObject parent = null) where T : Component, new()
+    {
+        var go = Make(name, parent);
+        var c = go.AddComponent<T>();
+        go.SetActive(true);
+        return c;
+    }
+
     static Text MakeText(string name, string text, GameObject parent)
     {
-        var label = Make(name, parent);
-        var t = label.AddComponent<Text>();
+        var t = Add<Text>(name, parent);
         t.text = text;
-        label.SetActive(true);
         return t;
     }
 
@@ -55,8 +64,8 @@ public static class Program
         var adbtn = Make("RemoveAdsShared", payObject);
         payObject.AddComponent<PayManager>().adbtn = adbtn;
         payObject.SetActive(true);
-        Make("ADManager").AddComponent<ADManager>().gameObject.SetActive(true);
-        Make("DXAdTool").AddComponent<DXAdTool>().gameObject.SetActive(true);
+        Add<ADManager>("ADManager");
+        Add<DXAdTool>("DXAdTool");
 
         var tipsObject = Make("Tips");
         var tips = tipsObject.AddComponent<Tips>();
@@ -106,21 +115,11 @@ public static class Program
         enablePanel.AddComponent<TranslateObject_enable>();
         enablePanel.SetActive(true);
 
-        var removeAds = Make("RemoveAds", canvas);
-        var noads = removeAds.AddComponent<noads_pay>();
-        removeAds.SetActive(true);
-        var otherNoAds = Make("OtherNoAds", canvas);
-        otherNoAds.AddComponent<bingOtherNoadBtn>();
-        otherNoAds.SetActive(true);
-        var shop = Make("Shop", canvas);
-        shop.AddComponent<BindPayBtnActive>();
-        shop.SetActive(true);
-        var privacy = Make("Privacy", canvas);
-        var links = privacy.AddComponent<yszcAndMoreGame>();
-        privacy.SetActive(true);
-        var moreGames = Make("MoreGames", canvas);
-        var moreLinks = moreGames.AddComponent<yszcAndMoreGame>();
-        moreGames.SetActive(true);
+        var noads = Add<noads_pay>("RemoveAds", canvas);
+        Add<bingOtherNoadBtn>("OtherNoAds", canvas);
+        Add<BindPayBtnActive>("Shop", canvas);
+        var links = Add<yszcAndMoreGame>("Privacy", canvas);
+        var moreLinks = Add<yszcAndMoreGame>("MoreGames", canvas);
         canvas.SetActive(true);
 
         var taps = new Dictionary<string, Action>

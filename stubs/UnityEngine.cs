@@ -223,7 +223,7 @@ namespace UnityEngine
             live = on;
             if (!on)
             {
-                Host.timers.RemoveAll(t => t.owner == this && t.routine != null);
+                StopAllCoroutines();
                 Send("OnDisable");
                 return;
             }
