@@ -8,7 +8,7 @@ public class LanguageConfig
 
     /// <summary>
     /// Used in place of a table column for language type 3 and indexed by the same row number as
-    /// languageArray, so it must have as many entries.
+    /// languageArray; rows beyond its end take the English column.
     /// </summary>
     public static string[] arlarr = new string[0];
     /// <summary>
@@ -45,7 +45,7 @@ public class LanguageConfig
 {"1.0","灵敏","Sensibility"},
 {"1.0","击败","KILLED"},
 {"1.0","升级","LEVEL UP"},
-{"1.0","BG","加载"},
+{"1.0","加载","BG"},
 {"1.0","黄金枪手","Golden Revolver"},
 {"1.0","迷你左轮手枪","Mini Revolver"},
 {"1.0","奶牛迷你左轮手枪","Cow Mini Revolver"},

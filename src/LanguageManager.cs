@@ -33,6 +33,7 @@ public class LanguageManager : MonoBehaviour
         else
         {
             Destroy(this.gameObject);
+            return;
         }
         DontDestroyOnLoad(this.gameObject);
         print("====Awake===000=");
@@ -146,13 +147,15 @@ public class LanguageManager : MonoBehaviour
                 }
                 else
                 {
-                    if(langType==3)
+                    if(langType==3 && i < LanguageConfig.arlarr.Length)
                     {
                         returnStr = LanguageConfig.arlarr[i];
                     }
                     else
                     {
-                        returnStr = LanguageConfig.languageArray[i, langType];
+                        // The table has columns for Chinese and English only; the other languages
+                        // get the English one.
+                        returnStr = LanguageConfig.languageArray[i, Math.Min(langType, 2)];
                     }
                     
                 }

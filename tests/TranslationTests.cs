@@ -32,8 +32,13 @@ public class TranslationTests : Scene
 
         Object.Destroy(manager.gameObject);
         LanguageManager._instance = null;
-        Manager(0, isChinese: true);
+        manager = Manager(0, isChinese: true);
         Assert.Equal("Easy Room", LanguageManager.getLanguageText("简单"));
+        foreach (var raw in new[] { 2, 10 })
+        {
+            manager.languagType = raw;
+            Assert.Equal("Easy Room", LanguageManager.getLanguageText("简单"));
+        }
     }
 
     Text text;
