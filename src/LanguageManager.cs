@@ -52,17 +52,15 @@ public class LanguageManager : MonoBehaviour
             }
         }
     
-        var arr1 = new string[] { "chinese/Textures", "chinese/Textures/LevelIcon", "chinese/UI 2.0", "chinese/UI 2.0/2.0" };
-        int zc = 0;
-        for (int j = 0; j < arr1.Length; j++)
+        var folders = new string[] { "chinese/Textures", "chinese/Textures/LevelIcon", "chinese/UI 2.0", "chinese/UI 2.0/2.0" };
+        for (int j = 0; j < folders.Length; j++)
         {
             // ht keeps every folder, with the first sprite of each name winning.
-            UnityEngine.Object[] sps = Resources.LoadAll(arr1[j], typeof(Sprite));
-            spriteArr = new Sprite[sps.Length];
-            for (int i = 0; i < sps.Length; i++)
+            UnityEngine.Object[] sprites = Resources.LoadAll(folders[j], typeof(Sprite));
+            spriteArr = new Sprite[sprites.Length];
+            for (int i = 0; i < sprites.Length; i++)
             {
-                zc++;
-                spriteArr[i] = (Sprite)sps[i];
+                spriteArr[i] = (Sprite)sprites[i];
                 string str = spriteArr[i].name;
                 if (!ht.ContainsKey(str))
                 {
@@ -171,25 +169,25 @@ public class LanguageManager : MonoBehaviour
     /// </summary>
     public void changeText()
     {
-        var gos = GameObject.Find("Canvas");
-        FileManager.addRootText(gos);
-        changeTextPart(gos);
+        var canvas = GameObject.Find("Canvas");
+        FileManager.addRootText(canvas);
+        changeTextPart(canvas);
     }
     public void changeTextPart(GameObject gopart)
     {
         // Collects the authored text for the table before anything is changed.
         FileManager.partText(gopart);
-        // curgate is the game language number of the authored text; nothing is changed when the
-        // device matches it.
-        int curgate = 1;
+        // authoredType is the game language number of the authored text; nothing is changed when
+        // the device matches it.
+        int authoredType = 1;
         if(changeType==2)
         {
-            curgate = 2;
+            authoredType = 2;
         }
 
-        print(getLanguageType()+"+"+ curgate);
+        print(getLanguageType()+"+"+ authoredType);
 
-        if (getLanguageType()== curgate)
+        if (getLanguageType()== authoredType)
         {
             return;
         }
@@ -202,14 +200,14 @@ public class LanguageManager : MonoBehaviour
             // button.
             if (ts[i].GetComponent<Text>())
             {
-                Text tt = ts[i].GetComponent<Text>();
-                tt.font = font;
-                tt.text = getLanguageText(tt.text);
+                Text text = ts[i].GetComponent<Text>();
+                text.font = font;
+                text.text = getLanguageText(text.text);
             }
             else if (ts[i].GetComponent<Image>())
             {
-                Image tt = ts[i].GetComponent<Image>();
-                changeEnglishImage(tt);
+                Image image = ts[i].GetComponent<Image>();
+                changeEnglishImage(image);
             }
             else if (ts[i].GetComponent<Button>() && ts[i].GetComponent<Button>().transition == Selectable.Transition.SpriteSwap)
             {
