@@ -25,12 +25,12 @@ public class ItemTransalte : MonoBehaviour
 
         if (gameObject.GetComponent<Text>() )
         {
-            var tt = gameObject.GetComponent<Text>();
+            var text = gameObject.GetComponent<Text>();
             // The font is replaced only when a manager font is set, so a missing font keeps the
             // current one.
-            if(tt.font!=LanguageManager._instance.font && LanguageManager._instance.font)
+            if(text.font!=LanguageManager._instance.font && LanguageManager._instance.font)
             {
-                tt.font = LanguageManager._instance.font;
+                text.font = LanguageManager._instance.font;
             }
             gameObject.GetComponent<Text>().text = transstr;
         }

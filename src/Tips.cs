@@ -43,7 +43,7 @@ public partial class Tips : MonoBehaviour
 
     public Text text1;
     public Text text2;
-    float add;
+    float step;
 
     public void ShowTips(string text)
     {
@@ -51,7 +51,7 @@ public partial class Tips : MonoBehaviour
         text2.text=text;
 
         // Step size chosen so that changeTime whole steps add up to scale 1 (12 × 1/12 = 1).
-        add = 1 / changeTime;
+        step = 1 / changeTime;
 
         tips.SetActive(true);
 
@@ -69,7 +69,7 @@ public partial class Tips : MonoBehaviour
 
         for(int i=0;i<changeTime;i++)
         {
-            tips.transform.localScale+=Vector3.one*add;
+            tips.transform.localScale+=Vector3.one*step;
             yield return new WaitForSeconds(0.01f);
         }
 
@@ -77,7 +77,7 @@ public partial class Tips : MonoBehaviour
 
         for (int i = 0; i < changeTime; i++)
         {
-            tips.transform.localScale -= Vector3.one * add;
+            tips.transform.localScale -= Vector3.one * step;
             yield return new WaitForSeconds(0.01f);
         }
 
